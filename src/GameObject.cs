@@ -99,6 +99,15 @@ namespace BuccaneerBombardment
 			}
 		}
 
+		/// <summary>
+		/// Draws the current frame of rowIndex with its top at Y - Height·scale, since
+		/// currentPosition is the bottom-left corner.
+		/// </summary>
+		public void Draw(SpriteBatch spriteBatch)
+		{
+			animation.Draw(spriteBatch, new Vector2(currentPosition.X, currentPosition.Y - Height*scale), rowIndex, scale, DrawDepth);
+		}
+
 		public int getRowIndex()
 		{
 			return rowIndex;
