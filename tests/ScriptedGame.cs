@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,12 +11,15 @@ namespace BuccaneerBombardment.Tests
 {
 	/// <summary>
 	/// Runs the real game loop, one step of a script before each Update. A step yields the number
-	/// of frames to run before the next one. The mouse and keyboard are driven with xdotool.
+	/// of frames to run before the next one. Buttons and keys are driven with xdotool; the pointer
+	/// is moved with Mouse.SetPosition, since SDL loses a held button when xdotool moves it.
 	/// </summary>
 	public class ScriptedGame : Game1
 	{
 		IEnumerator<int> script;
-		int wait;
+		// The script starts once the window is up.
+		int wait = 10;
+		Action nextFrame;
 
 		public static void Play(Func<ScriptedGame, IEnumerable<int>> script)
 		{
@@ -27,6 +31,8 @@ namespace BuccaneerBombardment.Tests
 
 		protected override void Update(GameTime gameTime)
 		{
+			nextFrame?.Invoke();
+			nextFrame = null;
 			if(wait-- <= 0)
 			{
 				if(!script.MoveNext())
@@ -47,19 +53,41 @@ namespace BuccaneerBombardment.Tests
 
 		public int Press(Point point, int button = 1)
 		{
-			Point p = point + Window.ClientBounds.Location;
-			return Xdotool($"mousemove {p.X} {p.Y} mousedown {button}");
+			// The pointer gets there a frame before the button goes down, as with a real mouse.
+			Mouse.SetPosition(point.X, point.Y);
+			nextFrame = () => Xdotool($"mousedown {button}");
+			return 3;
 		}
 
 		public int MoveTo(Point point)
 		{
-			Point p = point + Window.ClientBounds.Location;
-			return Xdotool($"mousemove {p.X} {p.Y}");
+			Mouse.SetPosition(point.X, point.Y);
+			return 3;
 		}
 
 		public int Release(int button = 1)
 		{
 			return Xdotool($"mouseup {button}");
+		}
+
+		/// <summary>
+		/// Moves the mouse by (dx, dy) and lets the left button go in one go, as a flick does.
+		/// </summary>
+		public int Fling(int dx, int dy)
+		{
+			MouseState mouse = Mouse.GetState();
+			Mouse.SetPosition(mouse.X + dx, mouse.Y + dy);
+			return Release();
+		}
+
+		/// <summary>
+		/// Starts a game as the menu's Play button does.
+		/// </summary>
+		public int StartLevel()
+		{
+			gameLevel.Initialize(screenWidth, screenHeight);
+			currentScreen = gameLevel;
+			return 1;
 		}
 
 		/// <summary>
