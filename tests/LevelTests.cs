@@ -17,24 +17,31 @@ namespace BuccaneerBombardment.Tests
 			return pirate;
 		}
 
+		// Leaves the last booty alone on the ground, with a pirate of the given type just right of
+		// it, and waits until the pirate carries it off to the right.
+		static IEnumerable<int> CarryingTheLastBooty(ScriptedGame g, int type)
+		{
+			yield return g.StartLevel();
+			g.gameLevel.booties.RemoveRange(1, 2);
+			Booty booty = g.gameLevel.booties[0];
+			Enemy pirate = PirateAt(g.gameLevel, type, booty.spawnPoint + new Vector2(30, 0));
+			foreach(int f in ScriptedGame.Until(() => pirate.hasBooty)) yield return f;
+			Assert.Same(booty, pirate.takenBooty);
+			Assert.False(booty.onGround);
+			foreach(int f in ScriptedGame.Until(() => pirate.velocity.X > 0)) yield return f;
+		}
+
 		[Fact]
 		public void APirateTakesTheLastBootyOffTheRightEdgeAndTheGameEnds()
 		{
 			ScriptedGame.Play(Script);
 			static IEnumerable<int> Script(ScriptedGame g)
 			{
-				yield return g.StartLevel();
-				GameLevel level = g.gameLevel;
-				level.booties.RemoveRange(1, 2);
-				Booty booty = level.booties[0];
-				Enemy pirate = PirateAt(level, 0, booty.spawnPoint + new Vector2(30, 0));
-				foreach(int f in ScriptedGame.Until(() => pirate.hasBooty)) yield return f;
-				Assert.Same(booty, pirate.takenBooty);
-				Assert.False(booty.onGround);
-				foreach(int f in ScriptedGame.Until(() => pirate.velocity.X > 0)) yield return f;
+				foreach(int f in CarryingTheLastBooty(g, 0)) yield return f;
+				Enemy pirate = g.gameLevel.enemies[0];
 				pirate.currentPosition.X = Game1.screenWidth + 90;
 				foreach(int f in ScriptedGame.Until(() => g.currentScreen == g.highScore)) yield return f;
-				Assert.Empty(level.booties);
+				Assert.Empty(g.gameLevel.booties);
 			}
 		}
 
@@ -103,12 +110,9 @@ namespace BuccaneerBombardment.Tests
 			ScriptedGame.Play(Script);
 			static IEnumerable<int> Script(ScriptedGame g)
 			{
-				yield return g.StartLevel();
-				GameLevel level = g.gameLevel;
-				level.booties.RemoveRange(1, 2);
-				Booty booty = level.booties[0];
-				Enemy skinny = PirateAt(level, 1, booty.spawnPoint + new Vector2(30, 0));
-				foreach(int f in ScriptedGame.Until(() => skinny.velocity.X > 0)) yield return f;
+				foreach(int f in CarryingTheLastBooty(g, 1)) yield return f;
+				Enemy skinny = g.gameLevel.enemies[0];
+				Booty booty = skinny.takenBooty;
 				yield return g.Press(skinny.hitBox.Center);
 				Assert.True(skinny.isTaken);
 				Point lifted = skinny.hitBox.Center;
