@@ -19,7 +19,8 @@ namespace BuccaneerBombardment.Tests
 		IEnumerator<int> script;
 		// The script starts once the window is up.
 		int wait = 10;
-		Action nextFrame;
+		int frame;
+		List<(int frame, Action action)> scheduled = new List<(int frame, Action action)>();
 
 		public static void Play(Func<ScriptedGame, IEnumerable<int>> script)
 		{
@@ -31,8 +32,8 @@ namespace BuccaneerBombardment.Tests
 
 		protected override void Update(GameTime gameTime)
 		{
-			nextFrame?.Invoke();
-			nextFrame = null;
+			frame++;
+			scheduled.FindAll(s => s.frame == frame).ForEach(s => s.action());
 			if(wait-- <= 0)
 			{
 				if(!script.MoveNext())
@@ -55,7 +56,7 @@ namespace BuccaneerBombardment.Tests
 		{
 			// The pointer gets there a frame before the button goes down, as with a real mouse.
 			Mouse.SetPosition(point.X, point.Y);
-			nextFrame = () => Xdotool($"mousedown {button}");
+			scheduled.Add((frame + 1, () => Xdotool($"mousedown {button}")));
 			return 3;
 		}
 
@@ -68,6 +69,28 @@ namespace BuccaneerBombardment.Tests
 		public int Release(int button = 1)
 		{
 			return Xdotool($"mouseup {button}");
+		}
+
+		/// <summary>
+		/// Presses a key (an xdotool key name) and lets it go a few frames later, as SDL takes
+		/// a frame or two to hand keys on.
+		/// </summary>
+		public int Key(string key)
+		{
+			Xdotool($"keydown {key}");
+			scheduled.Add((frame + 4, () => Xdotool($"keyup {key}")));
+			return 8;
+		}
+
+		/// <summary>
+		/// Ends a game with the given score, as the level does when its last booty is gone.
+		/// </summary>
+		public IEnumerable<int> EndGameWith(int score)
+		{
+			yield return StartLevel();
+			GameLevel.score = score;
+			gameLevel.booties.Clear();
+			foreach(int f in Until(() => currentScreen == highScore)) yield return f;
 		}
 
 		/// <summary>
