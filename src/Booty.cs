@@ -31,7 +31,6 @@ namespace BuccaneerBombardment
 			currentPosition = spawnPoint;
 			BaseLine = spawnPoint;
 			onGround = true;
-			hasSpawned = true;
 		}
 
 		public override void Update(float deltaTime)
