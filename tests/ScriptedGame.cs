@@ -20,6 +20,7 @@ namespace BuccaneerBombardment.Tests
 		// The script starts once the window is up.
 		int wait = 10;
 		int frame;
+		string lastXdotool = "";
 		List<(int frame, Action action)> scheduled = new List<(int frame, Action action)>();
 
 		public static void Play(Func<ScriptedGame, IEnumerable<int>> script)
@@ -34,6 +35,12 @@ namespace BuccaneerBombardment.Tests
 		{
 			frame++;
 			scheduled.FindAll(s => s.frame == frame).ForEach(s => s.action());
+			// The X server can take a frame or two to apply a button, so the script goes on only
+			// after an Update that saw it.
+			if(!ButtonApplied())
+			{
+				wait = Math.Max(wait, 2);
+			}
 			if(wait-- <= 0)
 			{
 				if(!script.MoveNext())
@@ -49,7 +56,15 @@ namespace BuccaneerBombardment.Tests
 		public int Xdotool(string arguments)
 		{
 			Process.Start("xdotool", arguments).WaitForExit();
+			lastXdotool = arguments;
 			return 3;
+		}
+
+		bool ButtonApplied()
+		{
+			MouseState mouse = Mouse.GetState();
+			ButtonState button = lastXdotool.EndsWith("3") ? mouse.RightButton : mouse.LeftButton;
+			return !lastXdotool.StartsWith("mouse") || (button == ButtonState.Pressed) == lastXdotool.StartsWith("mousedown");
 		}
 
 		public int Press(Point point, int button = 1)
