@@ -96,7 +96,11 @@ namespace BuccaneerBombardment
 				else if(hasBooty)
 				{
 					rowIndex = 2;
-					setGoal(booties);
+					// The carry goal is drawn once, when the carry starts.
+					if(goalPosition.X != Game1.screenWidth + 100)
+					{
+						setGoal(booties);
+					}
 					setVelocity();
 					currentPosition += velocity * deltaTime;
 					BaseLine = currentPosition;

@@ -197,7 +197,7 @@ namespace BuccaneerBombardment
 					return enemy2;
 				}
 			}
-			return enemy1;
+			return enemy2;
 		}
 
 		//------------------------------------------------------------------------------
@@ -215,13 +215,13 @@ namespace BuccaneerBombardment
 			if(hitEnemies.Count != 0)
 			{
 				hitEnemy = hitEnemies[0];
-				hitEnemy.calculateDistance(touchLocation);
+				hitEnemy.calculateDistance(new Vector2(currentTouches.X, currentTouches.Y));
 
 				foreach(Enemy e in hitEnemies)
 				{
 					if(hitEnemy != e)
 					{
-						e.calculateDistance(touchLocation);
+						e.calculateDistance(new Vector2(currentTouches.X, currentTouches.Y));
 						hitEnemy = compareDistance(hitEnemy, e);
 					}
 				}

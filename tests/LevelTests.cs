@@ -83,6 +83,26 @@ namespace BuccaneerBombardment.Tests
 		}
 
 		[Fact]
+		public void OfOverlappingPiratesThePressGrabsTheOneClosestToIt()
+		{
+			ScriptedGame.Play(Script);
+			static IEnumerable<int> Script(ScriptedGame g)
+			{
+				yield return g.StartLevel();
+				// Panned up into the sky, so the ground lies 200 px lower on screen.
+				g.gameLevel.gameCamera.Position = new Vector2(0, -200);
+				Enemy farther = PirateAt(g.gameLevel, 0, new Vector2(630, 380));
+				Enemy closer = PirateAt(g.gameLevel, 0, new Vector2(600, 400));
+				farther.velocity = closer.velocity = Vector2.Zero;
+				yield return 1;
+				yield return g.Press(closer.hitBox.Center + new Point(0, 200));
+				Assert.True(closer.isTaken);
+				Assert.False(farther.isTaken);
+				yield return g.Release();
+			}
+		}
+
+		[Fact]
 		public void AFlungPirateThatLandsFastDiesAndScoresByItsType()
 		{
 			ScriptedGame.Play(Script);
