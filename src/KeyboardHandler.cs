@@ -34,7 +34,7 @@ namespace BuccaneerBombardment
             // the array is taken, so the rest of that frame's releases are dropped.
             foreach (Keys key in keysToCheck) {
                 if(CheckKey(key)) {
-                    AddKeyToplayerName(key);
+                    AddKeyToPlayerName(key);
                     break; // stop checking keys
                 }
             }
@@ -43,7 +43,7 @@ namespace BuccaneerBombardment
             // itself and never see a release.
             lastKeyboardState = currentKeyboardState;
         }
-        void AddKeyToplayerName(Keys key) {
+        void AddKeyToPlayerName(Keys key) {
             string newLetter = "";
 
             // Caps the name at 15 characters, but backspace and enter still work at the cap so the
