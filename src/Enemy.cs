@@ -302,8 +302,7 @@ namespace BuccaneerBombardment
 				if(!death)
 				{
 					// Each type has two death clips, at 2i and 2i+1; e.g. type 1 picks 2 or 3.
-					int temp = Game1.rand.Next(animationIndex * 2, animationIndex * 2 + 2);
-					GameLevel.deaths[temp].Play();
+					GameLevel.deaths[Game1.rand.Next(animationIndex * 2, animationIndex * 2 + 2)].Play();
 					GameLevel.falls[animationIndex].Play();
 					death = true;
 				}

@@ -95,7 +95,7 @@ namespace BuccaneerBombardment
 			{
 				// The circle sits at the centre of the scaled box, with a radius of a third of the
 				// scaled width.
-				return new CollisionCircle(new Vector2((int) (currentPosition.X+(Width*scale)/2), (int) (currentPosition.Y-(Height*scale)/2)), (float)((Width*scale)/3));
+				return new CollisionCircle(new Vector2((int) (currentPosition.X+(Width*scale)/2), (int) (currentPosition.Y-(Height*scale)/2)), (Width*scale)/3);
 			}
 		}
 
