@@ -229,16 +229,14 @@ namespace BuccaneerBombardment
 		}
 		
 		//------------------------------------------------------------------------------
-		public void calculateOperation(Enemy hitEnemy, MouseState touchLocation, float deltaTime)
+		public void calculateOperation(Enemy hitEnemy, MouseState touchState, float deltaTime)
 		{
 			if(hitEnemy != null)
 			{	
 				hasEnemy = true;
 
-				int indexAnimation = hitEnemy.getAnimationIndex();
-				int dodge;
 				// The animation index is the pirate type. Type 0 can be grabbed at once.
-				switch(indexAnimation)
+				switch(hitEnemy.getAnimationIndex())
 				{
 					case 0:	
 					{
@@ -258,8 +256,7 @@ namespace BuccaneerBombardment
 						{
 							GameLevel.skinnydodge.Play();
 							hitEnemy.hasDodged = true;
-							dodge = Game1.rand.Next(0,10);
-							if(dodge % 2 == 0)
+							if(Game1.rand.Next(0,10) % 2 == 0)
 							{
 								hitEnemy.acceleration = new Vector2(100,-100) / hitEnemy.getScale();
 							}
