@@ -29,10 +29,10 @@ namespace BuccaneerBombardment
 		
 		
 		
-		public GameCamera(Viewport value)
+		public GameCamera(Viewport viewport)
 		{
 			position = new Vector2(0, 0);
-			viewport = value;
+			this.viewport = viewport;
 			// Origin is the viewport centre, so rotation and zoom pivot there.
 			Origin = new Vector2(viewport.Width / 2f, viewport.Height / 2f);
 			Zoom = 1f;
