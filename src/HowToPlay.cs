@@ -1,4 +1,3 @@
-using BuccaneerBombardment;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -55,15 +54,15 @@ namespace BuccaneerBombardment
 
             if (handleOneTouchInput())
             {
-                if (currentHowToPlay == HowToPlay.CurrentHowToPlay.first)
+                if (currentHowToPlay == CurrentHowToPlay.first)
                 {
-                    currentHowToPlay = HowToPlay.CurrentHowToPlay.second;
+                    currentHowToPlay = CurrentHowToPlay.second;
                 }
-                else if(currentHowToPlay == HowToPlay.CurrentHowToPlay.second)
+                else if(currentHowToPlay == CurrentHowToPlay.second)
                 {
                     // Resets to page one before the event fires, so coming back to this screen
                     // shows the first page again.
-                    currentHowToPlay = HowToPlay.CurrentHowToPlay.first;
+                    currentHowToPlay = CurrentHowToPlay.first;
                     screenEvent.Invoke(this, new EventArgs());
                 }
                 
